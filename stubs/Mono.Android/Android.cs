@@ -86,10 +86,6 @@ namespace Android.Graphics
 
 		public void SetStyle(Style style) => Fill.Style = (SKPaintStyle)style;
 
-		public float Ascent() => Font.Metrics.Ascent;
-
-		public float Descent() => Font.Metrics.Descent;
-
 		public void GetTextBounds(string text, int start, int end, Rect bounds)
 		{
 			Font.MeasureText(text.Substring(start, end - start), out SKRect measured);

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Android.App;
 using Android.Graphics;
 using WelbeBex.Icons;
@@ -32,6 +33,10 @@ public class IconTests
 		Bitmap small = Icon.Image("heart", 12, blue);
 		Assert.True(small.Width < large.Width);
 		Assert.Equal(blue.ToArgb(), Centre(small));
+
+		Bitmap user = Icon.Image("user", 24, red);
+		Assert.Contains(Enumerable.Range(0, user.Width), x => user.GetPixel(x, user.Height - 1) != 0);
+		Assert.Contains(Enumerable.Range(0, user.Height), y => user.GetPixel(0, y) != 0);
 	}
 
 	[Fact]

@@ -61,15 +61,18 @@ namespace WelbeBex.Icons
 			float widthHeight = size * scale.Value;
 			string codepointString = codepoint.ToString();
 			Rect bounds = new Rect();
-			var paint = GetPaint(source, widthHeight, colour);
-			paint.GetTextBounds(codepointString, 0, 1, bounds);
-			Bitmap image = Bitmap.CreateBitmap(bounds.Width(), bounds.Height(), Bitmap.Config.Argb8888);
-			image.Density = (int)(160.0f * scale.Value);
-			Canvas canvas = new Canvas(image);
-			float x = canvas.Width / 2.0f;
-			float y = canvas.Height / 2 - (paint.Descent() + paint.Ascent()) / 2.0f;
-			canvas.DrawText(codepointString, x, y, paint);
-			return image;
+			lock (paintCache)
+			{
+				var paint = GetPaint(source, widthHeight, colour);
+				paint.GetTextBounds(codepointString, 0, 1, bounds);
+				Bitmap image = Bitmap.CreateBitmap(bounds.Width(), bounds.Height(), Bitmap.Config.Argb8888);
+				image.Density = (int)(160.0f * scale.Value);
+				Canvas canvas = new Canvas(image);
+				float x = -bounds.Left;
+				float y = -bounds.Top;
+				canvas.DrawText(codepointString, x, y, paint);
+				return image;
+			}
 		}
 
 		private static Paint GetPaint(IIconSource source, float size, Color colour)
@@ -94,7 +97,7 @@ namespace WelbeBex.Icons
 				paint.SetTypeface(Typeface.CreateFromFile(cachePath));
 				paint.SetStyle(Paint.Style.Fill);
 				paint.TextSize = size;
-				paint.TextAlign = Paint.Align.Center;
+				paint.TextAlign = Paint.Align.Left;
 				paint.Color = colour;
 				paintCache[source] = paint;
 				return paint;
