@@ -68,9 +68,7 @@ namespace WelbeBex.Icons
 				Bitmap image = Bitmap.CreateBitmap(bounds.Width(), bounds.Height(), Bitmap.Config.Argb8888);
 				image.Density = (int)(160.0f * scale.Value);
 				Canvas canvas = new Canvas(image);
-				float x = -bounds.Left;
-				float y = -bounds.Top;
-				canvas.DrawText(codepointString, x, y, paint);
+				canvas.DrawText(codepointString, -bounds.Left, -bounds.Top, paint);
 				return image;
 			}
 		}
