@@ -72,7 +72,7 @@ namespace Android.Graphics
 			Font.Edging = Fill.IsAntialias ? SKFontEdging.Antialias : SKFontEdging.Alias;
 		}
 
-		public enum Align { Left, Center, Right }
+		public enum Align { Left }
 
 		public enum Style { Fill }
 
@@ -102,10 +102,6 @@ namespace Android.Graphics
 		{
 			this.bitmap = bitmap;
 		}
-
-		public int Width => bitmap.Width;
-
-		public int Height => bitmap.Height;
 
 		public void DrawText(string text, float x, float y, Paint paint)
 		{
